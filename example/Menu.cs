@@ -1,8 +1,7 @@
 #:project ../src/Assembly-CSharp.csproj
-// Does the engine's part: builds the menu scene, starts it, presses the buttons named.
+// Does the engine's part: starts the menu scene, presses the buttons named.
 using System;
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -25,9 +24,11 @@ var sprite = promo.DownloadButtonImage.sprite;
 if (sprite != null)
 	Console.WriteLine ("Icon " + sprite.rect.width + "x" + sprite.rect.height);
 
-var buttons = new Dictionary<string, Action> { ["icon"] = promo.ButtonClick, ["rate"] = menu.ClickRateButton, ["more"] = menu.ClickMoreButton, ["play"] = menu.ClickPlayButton, ["exit"] = menu.ClickExitButton };
 foreach (var button in args [4..])
-	buttons [button] ();
+	if (button == "icon")
+		promo.ButtonClick ();
+	else
+		menu.SendMessage ("Click" + char.ToUpper (button [0]) + button [1..] + "Button");
 
 static void Run (IEnumerator routine)
 {

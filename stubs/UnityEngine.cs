@@ -18,7 +18,7 @@ namespace UnityEngine
 	{
 		static Dictionary<string, GameObject> scene = new ();
 
-		public bool activeSelf { get; private set; } = true;
+		public bool activeSelf = true;
 
 		public GameObject (string name)
 		{
@@ -95,6 +95,7 @@ namespace UnityEngine
 	{
 		static byte[] png = { 137, 80, 78, 71, 13, 10, 26, 10 };
 		byte[] bytes = new byte[0];
+		public string error;
 
 		public WWW (string url)
 		{
@@ -102,7 +103,8 @@ namespace UnityEngine
 #pragma warning disable SYSLIB0014
 				bytes = new System.Net.WebClient ().DownloadData (url);
 #pragma warning restore SYSLIB0014
-			} catch (Exception) {
+			} catch (Exception e) {
+				error = e.Message;
 			}
 		}
 
@@ -127,12 +129,11 @@ namespace UnityEngine
 
 	public class Sprite
 	{
-		public Texture2D texture;
 		public Rect rect;
 
 		public static Sprite Create (Texture2D texture, Rect rect, Vector2 pivot)
 		{
-			return new Sprite { texture = texture, rect = rect };
+			return new Sprite { rect = rect };
 		}
 	}
 }

@@ -75,8 +75,13 @@ public class JobTests
 	[Fact]
 	public void PromoClickOpensTheDownloadedLink ()
 	{
-		Promo (png).ButtonClick ();
+		var promo = Promo (png);
+		promo.ButtonClick ();
 		Assert.EndsWith ("OpenURL market://details?id=com.promo\n", output.ToString ());
+		promo.Link = "file:///missing";
+		Run (promo.Start ());
+		promo.ButtonClick ();
+		Assert.EndsWith (" market://search?q=pub:Sheriff Games\n", output.ToString ());
 	}
 
 	[Fact]

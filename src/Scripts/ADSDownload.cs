@@ -50,7 +50,7 @@ public class ADSDownload : MonoBehaviour
 			//Checking the values limitation
 			if (adsDelay < 30) {
 				adsDelay = 30;
-			} else if (adsDelay > 200) {
+			} else if (adsDelay > 180) {
 				adsDelay = 180;
 			}
 			

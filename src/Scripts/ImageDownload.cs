@@ -40,7 +40,8 @@ public class ImageDownload : MonoBehaviour
 			//Get the download market link
 			WWW wwwLink = new WWW (Link);
 			yield return wwwLink;
-			downloadedLink = wwwLink.text;
+			if (wwwLink.error == null)
+				downloadedLink = wwwLink.text;
 			
 			//if downloaded image is not empty then change the icon with the downloaded icon and ON the gameobject to show the icon
 			if (downloadedImage != null && downloadedLink != null) {
