@@ -7,7 +7,7 @@ public class ADSDownload : MonoBehaviour
 {
 	//store our download link
 	private string AdsLink = "https://downloads.example/ads.txt";
-	private string downloadedLink;
+	private string downloadedDelay;
 	private int adsDelay;
 	private WWW wwwLink;
 	
@@ -26,11 +26,11 @@ public class ADSDownload : MonoBehaviour
 			//Get the download market link of AD delay
 			wwwLink = new WWW (AdsLink);
 			yield return wwwLink;
-			downloadedLink = wwwLink.text;
+			downloadedDelay = wwwLink.text;
 
 			try {		
 				//convert into integer
-				adsDelay = int.Parse (downloadedLink);
+				adsDelay = int.Parse (downloadedDelay);
 			} catch (System.Exception e) {
 				Debug.Log (e);
 				//Assigning simple default value
@@ -45,7 +45,7 @@ public class ADSDownload : MonoBehaviour
 	void	Update ()
 	{
 		
-		if (downloadedLink != null && onceBln != true) {
+		if (downloadedDelay != null && onceBln != true) {
 			
 			//Checking the values limitation
 			if (adsDelay < 30) {
