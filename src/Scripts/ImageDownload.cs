@@ -21,7 +21,7 @@ public class ImageDownload : MonoBehaviour
 		//Turn off the icon image OR "Turn Off" GameObject
 		ImageLight.SetActive (false);
 
-		publisherText.text = publisherName.ToString ();
+		publisherText.text = publisherName;
 
 		//Download link of market
 		downloadedLink = "market://search?q=pub:" + publisherName;
